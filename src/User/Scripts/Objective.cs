@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Objective : MonoBehaviour {
+    public bool objective = false;
+}
