@@ -177,6 +177,10 @@ namespace UnityEngine {
 			return a == b ? 0 : Math.Clamp((value - a) / (b - a), 0, 1);
 		}
 
+		public static float Round(float f) {
+			return (float)Math.Round(f, MidpointRounding.ToEven);
+		}
+
 		public static float MoveTowards(float current, float target, float maxDelta) {
 			return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
 		}

@@ -14,5 +14,11 @@ public class EditModeSnap : MonoBehaviour
 	void Update ()
 	{
 		if( Time.timeSinceLevelLoad > 0){return;}
+		float gridX = snapValueX * SnapValueScale;
+		float gridY = snapValueY * SnapValueScale;
+		Vector3 position = transform.position;
+		transform.position = new Vector3(Mathf.Round((position.x - snapOffsetX) / gridX) * gridX + snapOffsetX,
+		                                 Mathf.Round((position.y - snapOffsetY) / gridY) * gridY + snapOffsetY,
+		                                 depth);
 	}
 }
