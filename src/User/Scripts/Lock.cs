@@ -50,7 +50,7 @@ public class GameLock : MonoBehaviour {
     private void LockGainKey(Hero hero) {
         if (locked == false) {
             locked = true;
-            if (hero.hasKey(keyName)) {
+            if (hero.keys.ContainsKey(keyName)) {
                     hero.keys[keyName]++;
             }
             else {
