@@ -1,10 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class EditModeSnapTests {
-	public EditModeSnapTests() {
-		Host.NewScene();
-	}
+public class EditModeSnapTests : SceneTest {
 
 	[Fact]
 	public void SnapsToItsGridInEditModeOnly() {

@@ -80,7 +80,7 @@ namespace UnityEngine {
 			return (T)AddComponent(typeof(T));
 		}
 
-		Component AddComponent(Type type) {
+		public Component AddComponent(Type type) {
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true)) {
 				if (!components.Any(required.type.IsInstanceOfType)) {
 					AddComponent(required.type);
