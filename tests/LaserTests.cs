@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class LaserTests : SceneTest {
-	readonly GameObject laser, mirror;
+	readonly GameObject laser, mirror, wall;
 
 	// a laser at (0, 10) shooting along +x onto a mirror at (10, 10), with the goal above the mirror and a wall below
 	public LaserTests() {
@@ -12,7 +12,7 @@ public class LaserTests : SceneTest {
 		laser.transform.eulerAngles = new Vector3(0, 90, 0);
 		mirror = Make("Untagged", 10, 10, typeof(Mirror));
 		Make("laserGoal", 10, 15);
-		Make("Untagged", 10, 5);
+		wall = Make("Untagged", 10, 5);
 	}
 
 	static BoxCollider[] Legs() {
@@ -48,6 +48,12 @@ public class LaserTests : SceneTest {
 		Assert.False(laser.GetComponent<Objective>().objective);
 		Assert.Equal(new Vector3(10, 7.75f, 0), Legs()[1].center);
 		Assert.True(button.GetComponent<AudioSource>().isPlaying);
+
+		Press("Space");
+		Assert.True(laser.GetComponent<Objective>().objective);
+		wall.SetActive(false);
+		Press("Space");
+		Assert.False(laser.GetComponent<Objective>().objective);
 	}
 
 	[Fact]

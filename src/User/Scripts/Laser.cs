@@ -138,6 +138,9 @@ public class Laser : MonoBehaviour {
                 // Center
                 collider.center = startPoint + ((endPoint - startPoint) / 2);
             }
+            else {
+                gameObject.GetComponent<Objective>().objective = false;
+            }
         } while (bouncing && itr < 20);
     }
 
