@@ -69,6 +69,7 @@ public class HeroTests : SceneTest {
 		Hero hero = MakeHero(0);
 		Host.Fill(hero, ("lives", 2));
 		GameObject robot = MakeRobot(1, "", 0), hammer = Make("Hammer", 0, 0);
+		hammer.transform.parent = robot.transform;
 		Host.Step();
 		Attack(robot, hero);
 		Steps(105);
@@ -85,10 +86,12 @@ public class HeroTests : SceneTest {
 	}
 
 	[Fact]
-	public void HammerHitWhileNoRobotAttacksCostsNoLife() {
+	public void IdleRobotsHammerCostsNoLifeWhileAnotherRobotAttacks() {
 		Hero hero = MakeHero(0);
-		GameObject hammer = Make("Hammer", 0, 0);
-		MakeRobot(1, "", 0);
+		GameObject hammer = Make("Hammer", 0, 0), robot = MakeRobot(5, "", 0);
+		hammer.transform.parent = MakeRobot(1, "", 0).transform;
+		Host.Step();
+		Attack(robot, hero);
 		Steps(105);
 
 		Host.Trigger("OnTriggerStay", hero.gameObject, hammer);

@@ -137,6 +137,10 @@ namespace UnityEngine {
 			return gameObject.GetComponent<T>();
 		}
 
+		public T GetComponentInParent<T>() where T : Component {
+			return GetComponent<T>() ?? (transform.parent ? transform.parent.GetComponentInParent<T>() : null);
+		}
+
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -165,7 +169,8 @@ namespace UnityEngine {
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
-		// no parents here: local is world
+		// a parent is only a link here: positions stay in the world, and local is world
+		public Transform parent { get; set; }
 		public Vector3 localPosition {
 			get { return position; }
 			set { position = value; }

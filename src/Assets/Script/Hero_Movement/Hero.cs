@@ -84,7 +84,7 @@ public class Hero : MonoBehaviour {
 	}
 	
 	void OnTriggerStay(Collider other) {
-		if(other.tag == "Hammer" && lifeLossSpeed <= 0 && robotsAreAttacking()) {
+		if(other.tag == "Hammer" && lifeLossSpeed <= 0 && other.GetComponentInParent<Robot>().isAttacking()) {
 			lives--;
 			lifeLossSpeed = 2;
 			if (lives <= 0){
