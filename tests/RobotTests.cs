@@ -94,6 +94,10 @@ public class RobotTests : SceneTest {
 		Steps(25);
 		Assert.False(attack.isAttacking);
 		Assert.Equal("anim_mchammer_walk", robot.GetComponent<Animator>().playing);
+		Steps(40);
+		Assert.False(attack.isAttacking);
+		Steps(15);
+		Assert.True(attack.isAttacking);
 	}
 
 	[Fact]

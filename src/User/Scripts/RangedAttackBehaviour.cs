@@ -67,9 +67,6 @@ public class RangedAttackBehaviour : MonoBehaviour {
 			this.StartAttack();
         }
         this.UpdateAttack();
-        if (!this.isAttacking) {
-            this.cooldownTimeLeft -= Time.deltaTime;
-        }
 	}
 
     private void chargeAttack() {
