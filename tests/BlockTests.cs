@@ -8,9 +8,12 @@ public class BlockTests : SceneTest {
 		Host.Fill(hero.gameObject.AddComponent<CharacterControllerPush>(), ("impulseBase", 1f));
 		Rigidbody right = Make("Untagged", 1, 0, typeof(Rigidbody), typeof(Block)).GetComponent<Rigidbody>();
 		Rigidbody up = Make("Untagged", 0, 1, typeof(Rigidbody), typeof(Block)).GetComponent<Rigidbody>();
+		Rigidbody left = Make("Untagged", -1, 0, typeof(Rigidbody), typeof(Block)).GetComponent<Rigidbody>();
+		Rigidbody down = Make("Untagged", 0, -1, typeof(Rigidbody), typeof(Block)).GetComponent<Rigidbody>();
 		Host.Step();
 
-		foreach ((Rigidbody block, Vector3 direction) in new[] { (right, new Vector3(1, 0.5f, 0)), (up, new Vector3(0.5f, 1, 0)) }) {
+		foreach ((Rigidbody block, Vector3 direction) in new[] { (right, new Vector3(1, 0.5f, 0)), (up, new Vector3(0.5f, 1, 0)),
+			(left, new Vector3(-1, 0.5f, 0)), (down, new Vector3(0.5f, -1, 0)) }) {
 			hero.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit {
 				collider = block.GetComponent<Collider>(), controller = hero.GetComponent<CharacterController>(), moveDirection = direction });
 		}
@@ -20,6 +23,8 @@ public class BlockTests : SceneTest {
 		Host.Step();
 		Assert.Equal(RigidbodyConstraints.FreezePositionY, right.constraints);
 		Assert.Equal(RigidbodyConstraints.FreezePositionX, up.constraints);
+		Assert.Equal(RigidbodyConstraints.FreezePositionY, left.constraints);
+		Assert.Equal(RigidbodyConstraints.FreezePositionX, down.constraints);
 		Assert.Equal(new Vector3(1.14f, 0, 0), right.velocity);
 		Assert.Equal(1 + 1.14f * 0.02f, right.transform.position.x, 4);
 	}

@@ -46,17 +46,17 @@ public class Block : MonoBehaviour {
 		bool lockX = (constraints & RigidbodyConstraints.FreezePositionY) == RigidbodyConstraints.FreezePositionY;
 		bool lockY = (constraints & RigidbodyConstraints.FreezePositionX) == RigidbodyConstraints.FreezePositionX;
 		
-		if(lockX && rigidbody.velocity.x < unlockSpeed) {
+		if(lockX && Mathf.Abs(rigidbody.velocity.x) < unlockSpeed) {
 			lockX = false;
 			constraints = constraints & ~RigidbodyConstraints.FreezePositionY;
-		} else if(lockY && rigidbody.velocity.y < unlockSpeed) {
+		} else if(lockY && Mathf.Abs(rigidbody.velocity.y) < unlockSpeed) {
 			lockY = false;
 			constraints = constraints & ~RigidbodyConstraints.FreezePositionX;
 		} else {
-			if(rigidbody.velocity.x > lockSpeed) {
+			if(Mathf.Abs(rigidbody.velocity.x) > lockSpeed) {
 				lockX = true;
 				constraints = constraints | RigidbodyConstraints.FreezePositionY;
-			} else if(rigidbody.velocity.y > lockSpeed) {
+			} else if(Mathf.Abs(rigidbody.velocity.y) > lockSpeed) {
 				lockY = true;
 				constraints = constraints | RigidbodyConstraints.FreezePositionX;
 			}
