@@ -68,7 +68,6 @@ namespace UnityEngine {
 			Host.scene.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 

@@ -35,9 +35,9 @@ public class Portal : MonoBehaviour {
     private void teleport(Collider other) {
 
         float x, y, z;
-            x = this.otherPortal.gameObject.transform.position.x;
-            y = this.otherPortal.gameObject.transform.position.y;
-            z = this.otherPortal.gameObject.transform.position.z - this.otherPortal.gameObject.renderer.bounds.size.z;
+            x = this.otherPortal.transform.position.x;
+            y = this.otherPortal.transform.position.y;
+            z = this.otherPortal.transform.position.z - this.otherPortal.renderer.bounds.size.z;
 
         other.transform.position = new Vector3(x, y, z);
         this.otherPortal.GetComponent<Portal>().deactivate();
