@@ -68,9 +68,9 @@ public class HUD : MonoBehaviour {
 			
 			if (hero.hasKey("Gear")){
 				for (int i = 0; i < hero.getKeys()["Gear"]; i++){
-					int lol = livesOne.width / 2;
-					lol += i * gearImage.width / 2;
-					 GUI.DrawTexture(new Rect(lol, 0, gearImage.width/2, gearImage.height/2), gearImage);
+					int gearX = livesOne.width / 2;
+					gearX += i * gearImage.width / 2;
+					 GUI.DrawTexture(new Rect(gearX, 0, gearImage.width/2, gearImage.height/2), gearImage);
 				}
 			}
 			
