@@ -32,7 +32,7 @@ public class Hero : MonoBehaviour {
 	[SerializeField]
 	private int lives;
 
-	private float lifeLossSpeed = 2;
+	private float lifeLossCooldown = 2;
 
 	void Awake () {
 		charController = GetComponent<CharacterController>();
@@ -84,9 +84,9 @@ public class Hero : MonoBehaviour {
 	}
 	
 	void OnTriggerStay(Collider other) {
-		if(other.tag == "Hammer" && lifeLossSpeed <= 0 && other.GetComponentInParent<Robot>().isAttacking()) {
+		if(other.tag == "Hammer" && lifeLossCooldown <= 0 && other.GetComponentInParent<Robot>().isAttacking()) {
 			lives--;
-			lifeLossSpeed = 2;
+			lifeLossCooldown = 2;
 			if (lives <= 0){
 				Application.LoadLevel(Application.loadedLevel);
 				Debug.Log("You Died");
@@ -145,7 +145,7 @@ public class Hero : MonoBehaviour {
 	}
 	
 	void Update () {
-		lifeLossSpeed -= 1.0f * Time.deltaTime;
+		lifeLossCooldown -= 1.0f * Time.deltaTime;
 		if (levelComplete) {
 			myTransform.position += Vector3.back * Time.deltaTime * 2; //back away too slow open next scene
 			myTransform.eulerAngles -= Vector3.up * Time.deltaTime * 1000;
